@@ -75,6 +75,7 @@ internal sealed class Botao : ControlePintado, IButtonControl
 {
     private bool _sobre;
     private bool _pressionado;
+    private Keys _teclaPressionada;
 
     public Botao()
     {
@@ -120,11 +121,21 @@ internal sealed class Botao : ControlePintado, IButtonControl
 
     protected override void OnLostFocus(EventArgs e) { Invalidate(); base.OnLostFocus(e); }
 
+    /// <summary>
+    /// Enter is an input key here, so the form does not also click its AcceptButton while a Botao
+    /// has focus.
+    /// </summary>
+    protected override bool IsInputKey(Keys keyData) => keyData == Keys.Enter || base.IsInputKey(keyData);
+
+    protected override void OnKeyDown(KeyEventArgs e) { _teclaPressionada = e.KeyCode; base.OnKeyDown(e); }
+
     protected override void OnKeyUp(KeyEventArgs e)
     {
         // Enter or Space fires on key release, through PerformClick, so the Enabled and Visible
-        // check still applies.
-        if (e.KeyCode is Keys.Enter or Keys.Space) PerformClick();
+        // check still applies. Only a press that this button received counts: the release of an
+        // Enter that the form already used to click its AcceptButton does not click again.
+        if (e.KeyCode is Keys.Enter or Keys.Space && e.KeyCode == _teclaPressionada) PerformClick();
+        _teclaPressionada = Keys.None;
         base.OnKeyUp(e);
     }
 

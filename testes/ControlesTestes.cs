@@ -59,6 +59,27 @@ public class BotaoTestes
     }
 
     [Fact]
+    public void EnterClicaUmaVezSoOBotaoFocadoOuOAcceptButton()
+    {
+        var aceitar = new Botao { Bounds = new Rectangle(10, 10, 120, 44) };
+        var outro = new Botao { Bounds = new Rectangle(140, 10, 120, 44) };
+        var caixa = new CaixaTexto { Bounds = new Rectangle(10, 80, 240, 42) };
+        int cliquesAceitar = 0, cliquesOutro = 0;
+        aceitar.Click += (_, _) => cliquesAceitar++;
+        outro.Click += (_, _) => cliquesOutro++;
+        using var janela = Apoio.Janela(aceitar, outro, caixa);
+        janela.AcceptButton = aceitar;
+
+        foreach (var (foco, esperado) in new (Control, string)[] { (aceitar, "1 0"), (outro, "0 1"), (caixa.Caixa, "1 0") })
+        {
+            cliquesAceitar = cliquesOutro = 0;
+            foco.Focus();
+            Apoio.Tecla(janela, Keys.Enter);
+            Assert.Equal(esperado, $"{cliquesAceitar} {cliquesOutro}");
+        }
+    }
+
+    [Fact]
     public void PintaCadaEstilo()
     {
         var primario = new Botao { Bounds = new Rectangle(10, 10, 120, 44) };
