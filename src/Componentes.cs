@@ -172,11 +172,11 @@ internal sealed class Botao : ControlePintado, IButtonControl
         {
             var cor = Estilo == EstiloBotao.Perigo ? Tema.Perigo : Tema.Primaria;
             using (var fundo = new SolidBrush(_sobre ? Color.FromArgb(Estilo == EstiloBotao.Perigo ? 20 : 16, cor) : Tema.Cartao))
-            using (var base0 = new SolidBrush(Tema.Cartao))
+            using (var opaco = new SolidBrush(Tema.Cartao))
             {
                 // The opaque card colour goes down first so the translucent hover tint blends with
                 // the card, not with the cleared background.
-                g.FillPath(base0, caminho);
+                g.FillPath(opaco, caminho);
                 g.FillPath(fundo, caminho);
             }
             using var borda = new Pen(Color.FromArgb(Estilo == EstiloBotao.Perigo ? 120 : 90, cor), 1.2f);
@@ -373,12 +373,12 @@ internal sealed class CartaoStatus : ControlePintado
             g.DrawPath(borda, caminho);
         }
 
-        int cx = Px(42);
-        var circulo = new RectangleF(Px(16), (Height - cx) / 2f, cx, cx);
+        int diametro = Px(42);
+        var circulo = new RectangleF(Px(16), (Height - diametro) / 2f, diametro, diametro);
         using (var halo = new SolidBrush(_corFundo)) g.FillEllipse(halo, circulo);
         int pt = Px(13);
         using (var ponto = new SolidBrush(_cor))
-            g.FillEllipse(ponto, circulo.X + (cx - pt) / 2f, circulo.Y + (cx - pt) / 2f, pt, pt);
+            g.FillEllipse(ponto, circulo.X + (diametro - pt) / 2f, circulo.Y + (diametro - pt) / 2f, pt, pt);
 
         int textoX = (int)circulo.Right + Px(14);
         // These fonts are created on every paint and disposed when it ends.

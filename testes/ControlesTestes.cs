@@ -204,8 +204,8 @@ public class CartaoStatusTestes
         using var janela = Apoio.Janela(status);
 
         status.Definir("Conectado", "", Color.Green, Color.Honeydew);
-        var (topo, base0) = Titulo(status);
-        Assert.InRange(topo + base0 - status.Height, -4, 4);
+        var (topo, fim) = Titulo(status);
+        Assert.InRange(topo + fim - status.Height, -4, 4);
 
         status.Definir("Conectado", "Sessão aberta", Color.Green, Color.Honeydew);
         Assert.True(Titulo(status).Base < status.Height / 2);
