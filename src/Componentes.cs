@@ -211,7 +211,6 @@ internal sealed class CaixaTexto : Panel
         SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
         Caixa = new TextBox { BorderStyle = BorderStyle.None, BackColor = Tema.Cartao, ForeColor = Tema.Texto };
         Caixa.Multiline = multilinha;
-        if (multilinha) Caixa.ScrollBars = ScrollBars.Vertical;
         Caixa.Font = Tema.Fonte(10.5f);
         // Focus changes repaint the chip so the border switches between focused and normal colour
         // and width.
@@ -221,8 +220,6 @@ internal sealed class CaixaTexto : Panel
         // quando o texto realmente encher as linhas visíveis.
         if (multilinha)
         {
-            // The multiline box starts with no scroll bar. Each text change then recalculates
-            // whether it needs one.
             Caixa.ScrollBars = ScrollBars.None;
             Caixa.TextChanged += (_, _) => AjustarRolagem();
         }
