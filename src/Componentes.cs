@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace AcessoRemoto.Cliente;
 
 /// <summary>
-/// Cartão branco com borda e cantos arredondados — o bloco básico de toda a nova interface.
+/// Cartão branco com borda e cantos arredondados — o bloco básico de toda a interface.
 /// Pinta com buffer duplo para evitar o "pisca" ao redimensionar.
 /// </summary>
 internal sealed class Cartao : Panel
